@@ -171,6 +171,7 @@ namespace QuameNo
         private void DownloadSetup_Load(object sender, EventArgs e)
         {
             bgwCTNet.RunWorkerAsync();
+            bgwSQL.RunWorkerAsync();
         }
 
         private void bgwCTNet_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
