@@ -15,12 +15,11 @@ namespace QuameNo.Tests
     /// </summary>
     public class DownloadSetupTests : SetupTest
     {
-        private static string Serve(string file, params string[] urlPath)
+        /// <summary>Where stubs/host serves http://HOST/PATH from, its folder made.</summary>
+        private static string Served(params string[] urlPath)
         {
             string served = Path.Combine(Environment.GetEnvironmentVariable("SERVED_DIR"), "http:", Path.Combine(urlPath));
             Directory.CreateDirectory(Path.GetDirectoryName(served));
-            if (File.Exists(file))
-                File.Copy(file, served, true);
             return served;
         }
 
@@ -35,7 +34,7 @@ namespace QuameNo.Tests
         {
             byte[] bytes = new byte[150000];
             new Random().NextBytes(bytes);
-            File.WriteAllBytes(Serve("", "vendor.example", "ctnet", "WU", "Vista", "CTNetInstaller.exe"), bytes);
+            File.WriteAllBytes(Served("vendor.example", "ctnet", "WU", "Vista", "CTNetInstaller.exe"), bytes);
             using (DownloadSetup form = new DownloadSetup())
             {
                 Run(form, "bgwCTNet_DoWork");
@@ -52,7 +51,8 @@ namespace QuameNo.Tests
             new CSharpCodeProvider().CompileAssemblyFromSource(new CompilerParameters { GenerateExecutable = true, OutputAssembly = recorder },
                 "class R { static void Main(string[] a) { System.IO.File.AppendAllText(System.Environment.GetEnvironmentVariable(\"STUB_LOG\"), " +
                 "System.IO.Path.GetFileName(typeof(R).Assembly.Location) + \" \" + string.Join(\" \", a) + \"\\n\"); } }");
-            string served = Serve(recorder, "go.microsoft.com", "fwlink", "index.html");
+            string served = Served("go.microsoft.com", "fwlink", "index.html");
+            File.Copy(recorder, served, true);
             using (DownloadSetup form = new DownloadSetup())
             {
                 Run(form, "bgwSQL_DoWork");

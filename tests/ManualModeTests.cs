@@ -55,7 +55,7 @@ namespace QuameNo.Tests
         {
             PlaceProgram(CTTypes.txtFilename);
             ClickStep("button1");
-            Assert.Equal(new[] { "CTNetInstaller.exe" }, File.ReadAllLines(System.Environment.GetEnvironmentVariable("STUB_LOG")));
+            Assert.Equal(new[] { "CTNetInstaller.exe" }, LogLines(1));
         }
 
         [Fact]
