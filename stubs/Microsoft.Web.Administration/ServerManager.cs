@@ -59,7 +59,6 @@ namespace Microsoft.Web.Administration
 
         public object this[string attributeName]
         {
-            get { return (string)Xml.Attribute(attributeName); }
             set { Xml.SetAttributeValue(attributeName, value); }
         }
 
@@ -70,8 +69,6 @@ namespace Microsoft.Web.Administration
                 parent.Add(child = new XElement(name));
             return child;
         }
-
-        internal T Get<T>(string attributeName) => (T)Enum.Parse(typeof(T), (string)this[attributeName]);
     }
 
     /// <summary>The entries named itemName under one parent element, each told apart by its key attribute.</summary>
@@ -101,7 +98,7 @@ namespace Microsoft.Web.Administration
 
         public T Add(T element)
         {
-            string keyValue = (string)element[key];
+            string keyValue = (string)element.Xml.Attribute(key);
             if (this[keyValue] != null)
                 throw new InvalidOperationException("Cannot add duplicate collection entry of type '" + itemName + "' with unique key attribute '" + key + "' set to '" + keyValue + "'");
             parent.Add(element.Xml);
@@ -168,7 +165,6 @@ namespace Microsoft.Web.Administration
 
         public string ApplicationPoolName
         {
-            get { return (string)this["applicationPool"]; }
             set { this["applicationPool"] = value; }
         }
     }
@@ -179,7 +175,6 @@ namespace Microsoft.Web.Administration
 
         public string ApplicationPoolName
         {
-            get { return (string)this["applicationPool"]; }
             set { this["applicationPool"] = value; }
         }
     }
@@ -204,13 +199,11 @@ namespace Microsoft.Web.Administration
 
         public bool AutoStart
         {
-            get { return (bool)Xml.Attribute("autoStart"); }
             set { this["autoStart"] = value; }
         }
 
         public ManagedPipelineMode ManagedPipelineMode
         {
-            get { return Get<ManagedPipelineMode>("managedPipelineMode"); }
             set { this["managedPipelineMode"] = value; }
         }
 
@@ -225,7 +218,6 @@ namespace Microsoft.Web.Administration
 
         public ProcessorAction Action
         {
-            get { return Get<ProcessorAction>("action"); }
             set { this["action"] = value; }
         }
     }
@@ -236,7 +228,6 @@ namespace Microsoft.Web.Administration
 
         public ProcessModelIdentityType IdentityType
         {
-            get { return Get<ProcessModelIdentityType>("identityType"); }
             set { this["identityType"] = value; }
         }
     }

@@ -119,7 +119,7 @@ namespace NetFwTypeLib
     public interface INetFwAuthorizedApplication
     {
         string Name { get; set; }
-        string ProcessImageFileName { get; set; }
+        string ProcessImageFileName { set; }
         bool Enabled { get; set; }
     }
 
