@@ -42,9 +42,8 @@ namespace QuameNo
             Uri url = new Uri(sqlURL);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            response.Close();
-
             iSize = response.ContentLength;
+            response.Close();
 
             using (WebClient client = new WebClient())
             {
@@ -81,8 +80,9 @@ namespace QuameNo
 
         private void bgwSQL_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            MessageBox.Show("File download complete");
-            setupthread();
+            MessageBox.Show(e.Error == null ? "File download complete" : "File download failed " + e.Error.ToString());
+            if (e.Error == null)
+                setupthread();
         }
         #endregion SQL Download
 
@@ -110,7 +110,7 @@ namespace QuameNo
             ProcessClass proc = new ProcessClass();
             proc.RunProcess(sqltxtFilename, "/q /hideconsole /action=Install /features=SQL,TOOLS /instancename=JALNELINDBINST /sapwd=\"<sa-password>\" /securitymode=SQL /sqlsvcaccount=\"NT Authority\\LOCAL SYSTEM\" /AddCurrentUserAsSqlAdmin /skiprules=RebootRequiredCheck /TCPENABLED=1");
             Trace.WriteLine("In startsetup method process started Installer setup completed");
-            lblSQL.Text = "SQL is Installed";
+            lblSQL.BeginInvoke(new MethodInvoker(() => lblSQL.Text = "SQL is Installed"));
         }
 
         private void IncreaseProgressBar(object sender, EventArgs e)
@@ -131,9 +131,8 @@ namespace QuameNo
             Uri url = new Uri(ProdURL);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-            response.Close();
-
             CiSize = response.ContentLength;
+            response.Close();
 
             using (WebClient client = new WebClient())
             {
@@ -176,7 +175,7 @@ namespace QuameNo
 
         private void bgwCTNet_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            MessageBox.Show("File download complete");
+            MessageBox.Show(e.Error == null ? "File download complete" : "File download failed " + e.Error.ToString());
         }
         #endregion CTNet Download
     }

@@ -2,6 +2,7 @@ using System;
 using System.CodeDom.Compiler;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Microsoft.CSharp;
 using QuameNo.DO;
@@ -57,7 +58,17 @@ namespace QuameNo.Tests
             {
                 Run(form, "bgwSQL_DoWork");
                 Assert.Equal(File.ReadAllBytes(served), File.ReadAllBytes(CTTypes.sqltxtFilename));
-                Run(form, "startsetup");
+                // setupthread runs startsetup on a thread of its own, and Windows checks that a
+                // control is touched only from the thread that made it.
+                Control.CheckForIllegalCrossThreadCalls = true;
+                IntPtr handle = form.Handle;
+                Exception error = null;
+                Thread setup = new Thread(() => { try { Run(form, "startsetup"); } catch (Exception ex) { error = ex; } });
+                setup.Start();
+                setup.Join();
+                Application.DoEvents();
+                Assert.Null(error);
+                Assert.Equal("SQL is Installed", form.Controls["lblSQL"].Text);
             }
             Assert.Equal(new[] { @"SQLEXPRWT_x86_ENU.exe /q /hideconsole /action=Install /features=SQL,TOOLS /instancename=JALNELINDBINST /sapwd=<sa-password> /securitymode=SQL /sqlsvcaccount=NT Authority\LOCAL SYSTEM /AddCurrentUserAsSqlAdmin /skiprules=RebootRequiredCheck /TCPENABLED=1" }, LogLines(1));
         }

@@ -57,8 +57,8 @@ namespace QuameNo.DO
                 // Add the FileSystemAccessRule to the security settings.
                 dSecurity.AddAccessRule(new FileSystemAccessRule(user,
                                                                 FileSystemRights.FullControl,
-                                                                InheritanceFlags.ObjectInherit,
-                                                                PropagationFlags.InheritOnly,
+                                                                InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit,
+                                                                PropagationFlags.None,
                                                                 AccessControlType.Allow));
 
                 // Set the new access settings.

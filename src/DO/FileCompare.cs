@@ -12,12 +12,14 @@ namespace QuameNo.DO
             //file2 = file that we want
             long file1Byte;
             long file2Byte;
-            FileStream fileStream2 = new FileStream(file2, FileMode.Open);
+            FileStream fileStream2 = new FileStream(file2, FileMode.Open, FileAccess.Read);
+            byte[] version = System.Text.Encoding.ASCII.GetBytes(file1.ToString());
+            int i = 0;
 
             //Determine if the same file was found.
             do
             {
-                file1Byte = file1;
+                file1Byte = i < version.Length ? version[i++] : -1;
                 file2Byte = fileStream2.ReadByte();
             } while ((file1Byte == file2Byte) && (file1Byte != -1));
 

@@ -12,7 +12,7 @@ namespace QuameNo.DO
     {
         private string dbinstance;
         private string installcmd;
-        private string DBInstance
+        public string DBInstance
         {
             get { return dbinstance; }
             set { dbinstance = value; }
@@ -39,7 +39,7 @@ namespace QuameNo.DO
             {
                 // /QUIET runs setup with no UI, and SECURITYMODE=SQL turns on SQL Server logins.
                 // Process.Start does not wait, so setup continues while the install runs.
-                installcmd = "SQLEXPRWT_x86_ENU.exe /QUIET /INSTANCEID=" + dbinstance + " /SECURITYMODE=SQL";
+                installcmd = "/c SQLEXPRWT_x86_ENU.exe /QUIET /INSTANCEID=" + dbinstance + " /SECURITYMODE=SQL";
                 System.Diagnostics.Process.Start("cmd.exe", installcmd);
             }
             catch (System.Exception e)

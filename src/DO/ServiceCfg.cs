@@ -35,9 +35,9 @@ namespace QuameNo.DO
         }
 
         /// <summary>
-        /// Restarts the named service on the local machine ("."). Stop and Start only send the
-        /// request without waiting, so Start can meet a still-stopping service. Every exception,
-        /// including an unknown or stopped service, is swallowed.
+        /// Restarts the named service on the local machine ("."), waiting up to Timeouttime
+        /// milliseconds for it to stop before starting it. Every exception, including an unknown
+        /// or stopped service or a timeout, is swallowed.
         /// </summary>
         public void startSvc()
         {
@@ -47,6 +47,7 @@ namespace QuameNo.DO
                 svccontrol.MachineName = ".";
                 svccontrol.ServiceName = servicename;
                 svccontrol.Stop();
+                svccontrol.WaitForStatus(ServiceControllerStatus.Stopped, System.TimeSpan.FromMilliseconds(timeouttime));
                 svccontrol.Start();
             }
             catch
