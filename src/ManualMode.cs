@@ -1,12 +1,10 @@
 namespace QuameNo
 {
     using System;
-    using System.CodeDom.Compiler;
     using System.ComponentModel;
     using System.Diagnostics;
     using System.Drawing;
     using System.IO;
-    using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
     /// <summary>
@@ -45,12 +43,12 @@ namespace QuameNo
             cttaskerapp.FolderName = Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTScripts");
             cttaskerapp.User = "IUSR";
             cttaskerapp.AddDirectorySecurity();
-            Trace.WriteLine("Set Folder Permissions for " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTScripts").ToString());
+            Trace.WriteLine("Set Folder Permissions for " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTScripts"));
             DO.DirSecurity Tasker = new DO.DirSecurity();
             Tasker.FolderName = Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTReports");
             Tasker.User = "IUSR";
             Tasker.AddDirectorySecurity();
-            Trace.WriteLine("Set Folder Permissions for " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTReports").ToString());
+            Trace.WriteLine("Set Folder Permissions for " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTReports"));
         }
 
         private void btnAppPool_Click(object sender, EventArgs e)
@@ -75,32 +73,32 @@ namespace QuameNo
             // Start returns without waiting, so both service installers may run at the same time.
             // Their exit codes are never checked, and a missing exe throws out of the handler.
             process.Start();
-            Trace.WriteLine("Registered CTServerSvc as a Windows Service " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\CTServerSvc.exe").ToString());
+            Trace.WriteLine("Registered CTServerSvc as a Windows Service " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\CTServerSvc.exe"));
             Process process1 = new Process();
             process1.StartInfo.FileName = Path.Combine(this.baseinstall, @"Jalnelinnet Server\CTTasker.exe");
             process1.StartInfo.Arguments = @"/install";
             process1.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
             process1.Start();
-            Trace.WriteLine("Registered CTTasker as a Windows Service " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\CTTasker.exe").ToString());
+            Trace.WriteLine("Registered CTTasker as a Windows Service " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\CTTasker.exe"));
         }
 
         private void btnFirewall_Click(object sender, EventArgs e)
         {
-            Process process3 = new Process();
-            process3.StartInfo.FileName = @"C:\Windows\System32\netsh.exe";
+            Process process = new Process();
+            process.StartInfo.FileName = @"C:\Windows\System32\netsh.exe";
             // The netsh path is fixed to C:\Windows. On a system installed elsewhere, Start
             // throws.
-            process3.StartInfo.Arguments = @"advfirewall firewall add rule name=""HTTP"" dir=in action=allow protocol=TCP localport=80";
-            process3.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            process3.Start();
-            process3 = new Process();
-            process3.StartInfo.FileName = @"C:\Windows\System32\netsh.exe";
+            process.StartInfo.Arguments = @"advfirewall firewall add rule name=""HTTP"" dir=in action=allow protocol=TCP localport=80";
+            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            process.Start();
+            process = new Process();
+            process.StartInfo.FileName = @"C:\Windows\System32\netsh.exe";
             // The program path is wrapped in quotes because the install folder contains a space.
             // Adding a rule again with the same name creates a second rule rather than replacing
             // the first.
-            process3.StartInfo.Arguments = @"advfirewall firewall add rule name=""DS2010"" dir=in action=allow protocol=TCP program=""" + Path.Combine(this.baseinstall, @"Jalnelinnet Server\CTServer.exe") + @"""";
-            process3.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            process3.Start();
+            process.StartInfo.Arguments = @"advfirewall firewall add rule name=""DS2010"" dir=in action=allow protocol=TCP program=""" + Path.Combine(this.baseinstall, @"Jalnelinnet Server\CTServer.exe") + @"""";
+            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+            process.Start();
             Trace.WriteLine("Registered Firewall settings");
         }
 
@@ -143,17 +141,17 @@ namespace QuameNo
             this.ReadPath();
             IIS.PhysicalPath = Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts");
             IIS.addApp();
-            Trace.WriteLine("Set IIS WebScripts Application Folder " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts".ToString()));
+            Trace.WriteLine("Set IIS WebScripts Application Folder " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts"));
             DO.IISConfig IISvd = new DO.IISConfig();
             IISvd.VirDir = "/ExpressWeb Framework";
             IISvd.PhysicalPath = Path.Combine(this.baseinstall, @"Jalnelinnet Server\Client");
             IISvd.addVirDir();
-            Trace.WriteLine("Se IIS ExpressWeb Framework Virtual Directory " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\Client").ToString());
+            Trace.WriteLine("Se IIS ExpressWeb Framework Virtual Directory " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\Client"));
             DO.IISConfig wuvd = new DO.IISConfig();
             wuvd.VirDir = "/WU";
             wuvd.PhysicalPath = Path.Combine(this.baseinstall, @"Jalnelinnet Server\WU");
             wuvd.addVirDir();
-            Trace.WriteLine("Set IIS WU Virtual Directory " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WU").ToString());
+            Trace.WriteLine("Set IIS WU Virtual Directory " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WU"));
         }
 
         private void btnISAPICOM_Click(object sender, EventArgs e)
@@ -373,9 +371,6 @@ namespace QuameNo
             // values.
             this.baseinstall = CASettings.readfromRDB(Program.CTRegKey, "BaseInstallDir");
             Trace.WriteLine("In QuameNo.Form1 B4  new RegistrySettings 2");
-            DO.RegistrySettings Setting1 = new DO.RegistrySettings();
-            // The value is read through CASettings, not Setting1, so Setting1 has no effect on the
-            // result.
             this.userdata = CASettings.readfromRDB(Program.CTRegKey, "UserSpecifiedBaseDataPath");
         }
     }
