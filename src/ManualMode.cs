@@ -23,9 +23,9 @@ namespace QuameNo
         private Button btnIISfolders;
         private Button btnISAPICOM;
         private Button btnLic;
-        private Button btnTasks;
-        private Button button1;
-        private Button button2;
+        private Button btnSQL;
+        private Button btnInstall;
+        private Button btnClose;
         private IContainer components;
         private string userdata;
 
@@ -39,15 +39,15 @@ namespace QuameNo
             objfolpath.User = "IUSR";
             objfolpath.AddDirectorySecurity();
             Trace.WriteLine("Set Folder Permissions for " + this.userdata + "Jalnelin Net");
-            DO.DirSecurity cttaskerapp = new DO.DirSecurity();
-            cttaskerapp.FolderName = Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTScripts");
-            cttaskerapp.User = "IUSR";
-            cttaskerapp.AddDirectorySecurity();
+            DO.DirSecurity ctscripts = new DO.DirSecurity();
+            ctscripts.FolderName = Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTScripts");
+            ctscripts.User = "IUSR";
+            ctscripts.AddDirectorySecurity();
             Trace.WriteLine("Set Folder Permissions for " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTScripts"));
-            DO.DirSecurity Tasker = new DO.DirSecurity();
-            Tasker.FolderName = Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTReports");
-            Tasker.User = "IUSR";
-            Tasker.AddDirectorySecurity();
+            DO.DirSecurity ctreports = new DO.DirSecurity();
+            ctreports.FolderName = Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTReports");
+            ctreports.User = "IUSR";
+            ctreports.AddDirectorySecurity();
             Trace.WriteLine("Set Folder Permissions for " + Path.Combine(this.baseinstall, @"Jalnelinnet Server\WebScripts\CTReports"));
         }
 
@@ -102,9 +102,9 @@ namespace QuameNo
             Trace.WriteLine("Registered Firewall settings");
         }
 
-        private void btnFiles_Click(object sender, EventArgs e)
+        private void btnSQL_Click(object sender, EventArgs e)
         {
-            Trace.WriteLine("In QuameNo.btnFiles_Click B4  new SQLInstall");
+            Trace.WriteLine("In QuameNo.btnSQL_Click B4  new SQLInstall");
             DO.ProcessClass setup = new DO.ProcessClass();
             // The engine installer is started with a fixed named instance and SQL authentication.
             // RunProcess decides whether this call waits for setup to finish, so the second trace
@@ -200,14 +200,14 @@ namespace QuameNo
         }
 
         /// <summary>
-        /// The button labelled for the database install is wired to btnFiles_Click in
+        /// The button labelled for the database install is wired to btnSQL_Click in
         /// InitializeComponent, not to this handler.
         /// </summary>
         private void btnTasks_Click(object sender, EventArgs e)
         {
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnInstall_Click(object sender, EventArgs e)
         {
             Process process = new Process();
             process.StartInfo.FileName = QuameNo.DO.CTTypes.txtFilename;
@@ -220,12 +220,12 @@ namespace QuameNo
             Trace.WriteLine("In startsetup method process started Installer setup completed");
         }
 
-        private void button2_Click(object sender, EventArgs e)
+        private void btnClose_Click(object sender, EventArgs e)
         {
             base.Close();
         }
 
-        private void DebugMe_FormClosing(object sender, FormClosingEventArgs e)
+        private void ManualMode_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closing this form ends the whole application, not just this screen.
             Application.Exit();
@@ -242,25 +242,25 @@ namespace QuameNo
 
         private void InitializeComponent()
         {
-            this.button1 = new Button();
+            this.btnInstall = new Button();
             this.btnLic = new Button();
             this.btnISAPICOM = new Button();
-            this.btnTasks = new Button();
+            this.btnSQL = new Button();
             this.btnFirewall = new Button();
             this.btmFldrPerm = new Button();
             this.btnAppPool = new Button();
             this.btnDLL = new Button();
             this.btnIISfolders = new Button();
             this.btnIIS = new Button();
-            this.button2 = new Button();
+            this.btnClose = new Button();
             base.SuspendLayout();
-            this.button1.Location = new Point(0x1c, 0xb8);
-            this.button1.Name = "button1";
-            this.button1.Size = new Size(0x83, 0x38);
-            this.button1.TabIndex = 0x19;
-            this.button1.Text = "3. Install Jalnelin/net";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new EventHandler(this.button1_Click);
+            this.btnInstall.Location = new Point(0x1c, 0xb8);
+            this.btnInstall.Name = "btnInstall";
+            this.btnInstall.Size = new Size(0x83, 0x38);
+            this.btnInstall.TabIndex = 0x19;
+            this.btnInstall.Text = "3. Install Jalnelin/net";
+            this.btnInstall.UseVisualStyleBackColor = true;
+            this.btnInstall.Click += new EventHandler(this.btnInstall_Click);
             this.btnLic.Location = new Point(0xb3, 0x162);
             this.btnLic.Name = "btnLic";
             this.btnLic.Size = new Size(0x83, 0x38);
@@ -275,13 +275,13 @@ namespace QuameNo
             this.btnISAPICOM.Text = "9. IIS-ISAPI and COM Config";
             this.btnISAPICOM.UseVisualStyleBackColor = true;
             this.btnISAPICOM.Click += new EventHandler(this.btnISAPICOM_Click);
-            this.btnTasks.Location = new Point(0x1c, 0x6c);
-            this.btnTasks.Name = "btnTasks";
-            this.btnTasks.Size = new Size(0x83, 0x38);
-            this.btnTasks.TabIndex = 0x16;
-            this.btnTasks.Text = "2. Install SQL Express 2012";
-            this.btnTasks.UseVisualStyleBackColor = true;
-            this.btnTasks.Click += new EventHandler(this.btnFiles_Click);
+            this.btnSQL.Location = new Point(0x1c, 0x6c);
+            this.btnSQL.Name = "btnSQL";
+            this.btnSQL.Size = new Size(0x83, 0x38);
+            this.btnSQL.TabIndex = 0x16;
+            this.btnSQL.Text = "2. Install SQL Express 2012";
+            this.btnSQL.UseVisualStyleBackColor = true;
+            this.btnSQL.Click += new EventHandler(this.btnSQL_Click);
             this.btnFirewall.Location = new Point(0xb3, 0xb8);
             this.btnFirewall.Name = "btnFirewall";
             this.btnFirewall.Size = new Size(0x83, 0x38);
@@ -324,22 +324,22 @@ namespace QuameNo
             this.btnIIS.Text = "1. Install IIS";
             this.btnIIS.UseVisualStyleBackColor = true;
             this.btnIIS.Click += new EventHandler(this.btnIIS_Click);
-            this.button2.DialogResult = DialogResult.Cancel;
-            this.button2.Location = new Point(0x75, 0x1ac);
-            this.button2.Name = "button2";
-            this.button2.Size = new Size(0x83, 0x38);
-            this.button2.TabIndex = 0x1a;
-            this.button2.Text = "Close";
-            this.button2.UseVisualStyleBackColor = true;
-            this.button2.Click += new EventHandler(this.button2_Click);
+            this.btnClose.DialogResult = DialogResult.Cancel;
+            this.btnClose.Location = new Point(0x75, 0x1ac);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new Size(0x83, 0x38);
+            this.btnClose.TabIndex = 0x1a;
+            this.btnClose.Text = "Close";
+            this.btnClose.UseVisualStyleBackColor = true;
+            this.btnClose.Click += new EventHandler(this.btnClose_Click);
             base.AutoScaleDimensions = new SizeF(6f, 13f);
             base.AutoScaleMode = AutoScaleMode.Font;
             base.ClientSize = new Size(0x169, 0x1f0);
-            base.Controls.Add(this.button2);
-            base.Controls.Add(this.button1);
+            base.Controls.Add(this.btnClose);
+            base.Controls.Add(this.btnInstall);
             base.Controls.Add(this.btnLic);
             base.Controls.Add(this.btnISAPICOM);
-            base.Controls.Add(this.btnTasks);
+            base.Controls.Add(this.btnSQL);
             base.Controls.Add(this.btnFirewall);
             base.Controls.Add(this.btmFldrPerm);
             base.Controls.Add(this.btnAppPool);
@@ -348,7 +348,7 @@ namespace QuameNo
             base.Controls.Add(this.btnIIS);
             base.Name = "ManualMode";
             this.Text = "Jalnelin/Net Manual Configuration Screen";
-            base.FormClosing += new FormClosingEventHandler(this.DebugMe_FormClosing);
+            base.FormClosing += new FormClosingEventHandler(this.ManualMode_FormClosing);
             base.ResumeLayout(false);
         }
 
@@ -364,14 +364,14 @@ namespace QuameNo
         private void ReadPath()
         {
             Trace.WriteLine("In QuameNo.Form1 B4  new RegistrySettings 1");
-            DO.RegistrySettings CASettings = new DO.RegistrySettings();
+            DO.RegistrySettings settings = new DO.RegistrySettings();
             // Both paths come from the registry key named by Program.CTRegKey. If the values are
             // absent, later Path.Combine calls build paths from whatever readfromRDB returns, so
             // steps that need the install folder should run only after step 3 has written these
             // values.
-            this.baseinstall = CASettings.readfromRDB(Program.CTRegKey, "BaseInstallDir");
+            this.baseinstall = settings.readfromRDB(Program.CTRegKey, "BaseInstallDir");
             Trace.WriteLine("In QuameNo.Form1 B4  new RegistrySettings 2");
-            this.userdata = CASettings.readfromRDB(Program.CTRegKey, "UserSpecifiedBaseDataPath");
+            this.userdata = settings.readfromRDB(Program.CTRegKey, "UserSpecifiedBaseDataPath");
         }
     }
 }

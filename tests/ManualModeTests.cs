@@ -46,7 +46,7 @@ namespace QuameNo.Tests
         public void Step2_RunsSqlSetupQuietly()
         {
             PlaceProgram(CTTypes.sqltxtFilename);
-            ClickStep("btnTasks");
+            ClickStep("btnSQL");
             Assert.Equal(new[] { @"SQLEXPRWT_x86_ENU.exe /q /hideconsole /action=Install /features=SQL,TOOLS /IAcceptSQLServerLicenseTerms /instancename=JALNELINDBINST /sapwd=<SA_PASSWORD> /securitymode=SQL /sqlsvcaccount=NT Authority\SYSTEM /AddCurrentUserAsSqlAdmin /skiprules=RebootRequiredCheck /TCPENABLED=1" }, LogLines(1));
         }
 
@@ -54,7 +54,7 @@ namespace QuameNo.Tests
         public void Step3_RunsTheProductInstallerToTheEnd()
         {
             PlaceProgram(CTTypes.txtFilename);
-            ClickStep("button1");
+            ClickStep("btnInstall");
             Assert.Equal(new[] { "CTNetInstaller.exe" }, LogLines(1));
         }
 
