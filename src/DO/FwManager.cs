@@ -28,8 +28,7 @@ namespace QuameNo.DO
             Type objectType = Type.GetTypeFromProgID("HNetCfg.FwMgr");
 
             // Common Language Specification (CLS). Use Activator.CreateInstance to create an instance \n");
-            Object obj = Activator.CreateInstance(objectType);
-            NetFwMgr = (INetFwMgr)obj;
+            NetFwMgr = (INetFwMgr)Activator.CreateInstance(objectType);
             //http://msdn.microsoft.com/en-us/library/aa364724(VS.85).aspx (INetFwProfile Interface)
             NetFwProfile = NetFwMgr.LocalPolicy.CurrentProfile;
 
@@ -38,8 +37,7 @@ namespace QuameNo.DO
             //HNetCfg.FwPolicy2" is the parameter for GetTypeFromProgID()
             //http://msdn.microsoft.com/en-us/library/aa363854(VS.85).aspx (Programmatically Discovering Firewall & AV Providers)
             Type policyType = Type.GetTypeFromProgID("HNetCfg.FwPolicy2");
-            Object policy = Activator.CreateInstance(policyType);
-            NetFwPolicy2 = (INetFwPolicy2)policy;
+            NetFwPolicy2 = (INetFwPolicy2)Activator.CreateInstance(policyType);
          }
          #endregion Constructor
 
@@ -57,7 +55,7 @@ namespace QuameNo.DO
 
              //Determines what to show based on network types see
              //http://msdn.microsoft.com/en-us/library/aa363854(VS.85).aspx
-             switch ((NET_FW_PROFILE_TYPE_)NetFwProfile.Type)
+             switch (NetFwProfile.Type)
              {
                  case NET_FW_PROFILE_TYPE_.NET_FW_PROFILE_DOMAIN:
                      Console.WriteLine("Network Profile Type1: Domain");

@@ -64,8 +64,7 @@ namespace QuameNo.DO
         /// </summary>
         public ServerManager getManager()
         {
-           Microsoft.Web.Administration.ServerManager manager = new ServerManager();
-            return manager;
+            return new ServerManager();
         }
         public void addApp()
         {
@@ -164,7 +163,7 @@ namespace QuameNo.DO
                 // Each call adds one allowed entry to the applicationHost isapiCgiRestriction
                 // list. A path that is already listed throws and is reported as already set.
                 Microsoft.Web.Administration.ConfigurationElement restrictionElement = isapiCgiRestrictionCollection.CreateElement("add");
-                restrictionElement["path"] =@dllpath;
+                restrictionElement["path"] = dllpath;
                 restrictionElement["allowed"] = true;
                 restrictionElement["description"] = dllname;
                 isapiCgiRestrictionCollection.Add(restrictionElement);

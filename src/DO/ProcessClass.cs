@@ -17,8 +17,8 @@ namespace QuameNo.DO
             try
             {
                 Process proc = new Process();
-                proc.StartInfo.FileName = @filename;
-                proc.StartInfo.Arguments = @argument;
+                proc.StartInfo.FileName = filename;
+                proc.StartInfo.Arguments = argument;
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 proc.Start();
                 proc.WaitForExit();
@@ -37,8 +37,8 @@ namespace QuameNo.DO
             try
             {
                 Process proc = new Process();
-                proc.StartInfo.FileName = @filename;
-                proc.StartInfo.Arguments = @argument;
+                proc.StartInfo.FileName = filename;
+                proc.StartInfo.Arguments = argument;
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 proc.Start();
             }

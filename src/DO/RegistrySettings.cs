@@ -17,15 +17,13 @@ namespace QuameNo.DO
          /// </summary>
          public string readfromRDB(string Subkey, string keyname)
          {
-                   RegistryKey RegKey = null;
-                   RegKey = Registry.LocalMachine.OpenSubKey(@Subkey);
+                   RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(Subkey);
                    if (RegKey == null)
                        return null;
 
                    try
                    {
-                    string data = (string)RegKey.GetValue(keyname);
-                    return data;
+                    return (string)RegKey.GetValue(keyname);
                    }
                    finally
                    {
@@ -39,8 +37,7 @@ namespace QuameNo.DO
          public bool writeWordToRDB(string Subkey, string keyname, uint AValue)
          {
              // Returns false if the key isn't there
-             RegistryKey RegKey = null;
-             RegKey = Registry.LocalMachine.OpenSubKey(@Subkey, true);
+             RegistryKey RegKey = Registry.LocalMachine.OpenSubKey(Subkey, true);
              if (RegKey == null)
                  return false;
 
