@@ -5,28 +5,26 @@ namespace QuameNo.DO
 {
     class FileCompare
     {
-        public bool FileComparison(long file1, string file2)
+        public bool FileComparison(long assemblyVersion, string versionFile)
         {
-            //compare the assemblu version against the version in file
-            //file1 = assembly,
-            //file2 = file that we want
-            long file1Byte;
-            long file2Byte;
-            FileStream fileStream2 = new FileStream(file2, FileMode.Open, FileAccess.Read);
-            byte[] version = System.Text.Encoding.ASCII.GetBytes(file1.ToString());
+            //compare the assembly version against the version in file
+            long versionByte;
+            long fileByte;
+            FileStream fileStream = new FileStream(versionFile, FileMode.Open, FileAccess.Read);
+            byte[] version = System.Text.Encoding.ASCII.GetBytes(assemblyVersion.ToString());
             int i = 0;
 
             //Determine if the same file was found.
             do
             {
-                file1Byte = i < version.Length ? version[i++] : -1;
-                file2Byte = fileStream2.ReadByte();
-            } while ((file1Byte == file2Byte) && (file1Byte != -1));
+                versionByte = i < version.Length ? version[i++] : -1;
+                fileByte = fileStream.ReadByte();
+            } while ((versionByte == fileByte) && (versionByte != -1));
 
-            MessageBox.Show("File 1 " + file1Byte.ToString() + " File 2 " + file2Byte.ToString());
-            fileStream2.Close();
+            MessageBox.Show("File 1 " + versionByte.ToString() + " File 2 " + fileByte.ToString());
+            fileStream.Close();
 
-             return ((file1Byte - file2Byte) == 0);
+             return ((versionByte - fileByte) == 0);
         }
     }
 }
